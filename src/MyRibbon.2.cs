@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Microsoft.Office.Interop.PowerPoint;
-using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Core;
 using System.Net.Http;
 

@@ -9,6 +9,17 @@ namespace BelriRix
 {
     public partial class MyRibbon : Office.IRibbonExtensibility
     {
+        // The licence flag: false until the licence is authenticated.
+        public bool ToolVisible { get; set; }
+
+        public string GetCustomUI(string ribbonID)
+        {
+            using (var reader = new System.IO.StreamReader(GetType().Assembly.GetManifestResourceStream("BelriRix.MyRibbon.xml")))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
         public Shape 鍋蓋挿入(Office.IRibbonControl control)
         {
             if (ToolVisible == false)
