@@ -1,6 +1,7 @@
 // Plays PowerPoint's part: shows a slide with three shapes selected, starts the add-in, reads its
 // ribbon and clicks each button as Office does.
 using System;
+using System.Linq;
 using System.Xml.Linq;
 using BelriRix;
 using Microsoft.Office.Core;
@@ -18,7 +19,7 @@ static class Program
         slide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 200, 300, 50, 50);
         slide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 0, 100, 50, 50);
         slide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 100, 200, 50, 50);
-        application.ActiveWindow.Selection.ShapeRange = slide.Shapes.Range(new object[] { "TextBox 1", "TextBox 2", "TextBox 3" });
+        application.ActiveWindow.Selection.ShapeRange = slide.Shapes.Range(slide.Shapes.Select(s => (object)s.Name).ToArray());
 
         var ribbon = new ThisAddIn(application).CreateRibbonExtensibilityObject();
         string xml = ribbon.GetCustomUI("Microsoft.PowerPoint.Presentation");
