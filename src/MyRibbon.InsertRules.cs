@@ -1,13 +1,10 @@
 using System;
 using System.Linq;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Drawing;
 using System.Windows.Forms;
 
 using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Core;
-using System.Net.Http;
 
 namespace BelriRix
 {
