@@ -52,12 +52,12 @@ namespace BelriRix
             xxx.Fill.Transparency = 1;
             xxx.Line.Visible = Microsoft.Office.Core.MsoTriState.msoFalse;
             xxx.TextFrame.TextRange.Font.Size = 16;
-            xxx.TextFrame.TextRange.Font.Color.RGB = (int)Color.Black.ToArgb();
+            xxx.TextFrame.TextRange.Font.Color.RGB = Color.Black.ToArgb();
             // Height is read again below to stack the label, so it must be set before that step.
             xxx.Height = 0;
 
             var shape = activeSlide.Shapes.AddLine(i_x, i_y, i_x + i_w, i_y);
-            shape.Line.ForeColor.RGB = (int)Color.Black.ToArgb();
+            shape.Line.ForeColor.RGB = Color.Black.ToArgb();
             shape.Line.Weight = 0.5f;
             shape.Line.BeginArrowheadStyle = Microsoft.Office.Core.MsoArrowheadStyle.msoArrowheadNone;
             shape.Line.EndArrowheadStyle = Microsoft.Office.Core.MsoArrowheadStyle.msoArrowheadNone;
@@ -70,8 +70,7 @@ namespace BelriRix
             float textCenter = xxx.Left + xxx.Width / 2;
             float lineCenter = shape.Left + shape.Width / 2;
             xxx.Left = xxx.Left - (textCenter - lineCenter);
-            var group = activeSlide.Shapes.Range(new object[] { xxx.Name, shape.Name }).Group();
-            return group;
+            return activeSlide.Shapes.Range(new object[] { xxx.Name, shape.Name }).Group();
         }
     }
 }
