@@ -79,10 +79,10 @@ namespace BelriRix
                 // and the next shape's top. For example, top 100, height 50 and next top 200 give
                 // 150 + (200 - 150) / 2 = 175. If the shapes overlap, the gap is negative and the
                 // line lands above the upper shape's bottom.
-                float submitPointsHeight = shapeArray[i].Top + shapeArray[i].Height
+                float lineY = shapeArray[i].Top + shapeArray[i].Height
                     + (shapeArray[i + 1].Top - shapeArray[i].Top - shapeArray[i].Height) / 2;
 
-                dynamic lineObject = slide.Shapes.AddLine(startX, submitPointsHeight, endX, submitPointsHeight);
+                dynamic lineObject = slide.Shapes.AddLine(startX, lineY, endX, lineY);
                 // Gray has equal red, green and blue channels, so the channel order of ToArgb does
                 // not change the colour.
                 lineObject.Line.ForeColor.RGB = System.Drawing.Color.Gray.ToArgb();
